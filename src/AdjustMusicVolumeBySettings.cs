@@ -23,6 +23,6 @@ public class AdjustMusicVolumeBySettings : MonoBehaviour
 
     public void UpdateWithNewVolumeInMenu(int Volume)
     {
-        thisAudioSource.volume = Volume;
+        thisAudioSource.volume = VolumeMultiplier * (Volume / 100f);
     }
 }

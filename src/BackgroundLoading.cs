@@ -45,6 +45,8 @@ public class BackgroundLoading : MonoBehaviour
         {
             if (!LoadStarted)
             {
+                LoadStarted = true;
+                StartCoroutine(LoadYourAsyncScene());
             }
         }
         else
@@ -63,7 +65,7 @@ public class BackgroundLoading : MonoBehaviour
     public void CancelLoadScene()
     {
         EnableLoadNow = true;
-        UnloadYourAsyncScene();
+        StartCoroutine(UnloadYourAsyncScene());
     }
 
     IEnumerator UnloadYourAsyncScene()

@@ -85,7 +85,7 @@ public class HighScoreEntry : MonoBehaviour {
 				i = 0;
 			} else if (i == 0) {
 				Ranking = i;
-			} else if (i != 9){
+			} else {
 				ArcadeHighScores [i] = ArcadeHighScores [i - 1];
 				ArcadeHighScoresNames [i] = ArcadeHighScoresNames [i - 1];
 			}

@@ -116,6 +116,14 @@ public class XarvindoAfterDarkScript : MonoBehaviour {
                         }
                     }
 
+                    for (int s = 0; s < ToDestroy.Length; s++)
+                    {
+                        if (ToDestroy[s] != null)
+                        {
+                            Destroy(ToDestroy[s]);
+                        }
+                    }
+
                     // Restarting at 2 lets phase 3 count down: the channels stay above 1 for a
                     // second, then fade from 1 to 0.
                     TransitionTimer = 2f;

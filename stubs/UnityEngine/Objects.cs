@@ -136,6 +136,7 @@ namespace UnityEngine
 				return c;
 			}
 			Attach (c);
+			Engine.Serialized (c);
 			if (Engine.inFrame && inScene && activeInHierarchy) Engine.Awaken (this);
 			return c;
 		}

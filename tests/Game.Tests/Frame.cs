@@ -9,4 +9,22 @@ public abstract class Frame : IDisposable
 {
 	protected Frame () { Engine.Reset (); UnityEngine.Random.InitState (1); }
 	public void Dispose () { Assert.Empty (Engine.Exceptions); }
+
+	/// <summary>Presses a button or key for one frame, then lets it go for one.</summary>
+	protected static void Tap (string button)
+	{
+		Input.Press (button);
+		Engine.Frame (1f / 60f);
+		Input.Release (button);
+		Engine.Frame (1f / 60f);
+	}
+
+	/// <summary>Pushes the stick on one axis for one frame, then centres it for one.</summary>
+	protected static void Stick (string axis, float value)
+	{
+		Input.SetAxis (axis, value);
+		Engine.Frame (1f / 60f);
+		Input.SetAxis (axis, 0f);
+		Engine.Frame (1f / 60f);
+	}
 }
