@@ -163,6 +163,11 @@ namespace UnityEngine
 			}
 			return null;
 		}
+		/// <summary>Host side: every active object of that name.</summary>
+		public static GameObject[] FindObjectsByName (string name)
+		{
+			return Engine.objects.FindAll (go => !go.destroyed && go.name == name && go.activeInHierarchy).ToArray ();
+		}
 		public static GameObject FindGameObjectWithTag (string tag)
 		{
 			foreach (GameObject go in Engine.objects) if (!go.destroyed && go.tag == tag && go.activeInHierarchy) return go;

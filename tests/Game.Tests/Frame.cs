@@ -7,7 +7,24 @@ using Xunit;
 /// <summary>Each test starts from an empty engine and fails if a script threw.</summary>
 public abstract class Frame : IDisposable
 {
+	protected Transform camera;
+	protected GameMaster master;
+	protected PlayerScript player;
+
 	protected Frame () { Engine.Reset (); UnityEngine.Random.InitState (1); }
+
+	/// <summary>The camera, the GameMaster and the player of a stage.</summary>
+	protected void Stage ()
+	{
+		camera = StageScene.Camera ();
+		master = StageScene.GameMaster (camera);
+		player = StageScene.Player (master, camera);
+	}
+
+	protected GameObject Enemy (float x, float y = 0f)
+	{
+		return UnityEngine.Object.Instantiate (StageScene.Enemy (master, camera, player.ExplosionObj), new Vector3 (x, y, 0f), Quaternion.identity);
+	}
 	public void Dispose () { Assert.Empty (Engine.Exceptions); }
 
 	/// <summary>Presses a button or key for one frame, then lets it go for one.</summary>

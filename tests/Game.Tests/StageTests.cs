@@ -4,22 +4,6 @@ using Xunit;
 
 public class StageTests : Frame
 {
-	Transform camera;
-	GameMaster master;
-	PlayerScript player;
-
-	void Stage ()
-	{
-		camera = StageScene.Camera ();
-		master = StageScene.GameMaster (camera);
-		player = StageScene.Player (master, camera);
-	}
-
-	GameObject Enemy (float x, float y = 0f)
-	{
-		return Object.Instantiate (StageScene.Enemy (master, camera, player.ExplosionObj), new Vector3 (x, y, 0f), Quaternion.identity);
-	}
-
 	[Fact]
 	public void HeldFireShootsDownAnEnemyThatComesOnScreen ()
 	{
