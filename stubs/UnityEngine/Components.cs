@@ -63,7 +63,9 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
+		float vol = 1f;
+		/// <summary>Kept between 0 and 1, as Unity's is.</summary>
+		public float volume { get { return vol; } set { vol = Mathf.Clamp01 (value); } }
 		public float pitch = 1f;
 		public float time;
 		public bool mute;
