@@ -4,8 +4,6 @@ using Xunit;
 
 public class BossFightTests : Frame
 {
-	static GameObject Off (string name) { return StageScene.Obj (name, null, "Untagged", false); }
-
 	void Shoot (Transform target, int bullets)
 	{
 		for (int i = 0; i < bullets; i++)
@@ -13,14 +11,6 @@ public class BossFightTests : Frame
 			Object.Instantiate (player.BulletObj, target.position, Quaternion.identity);
 			Engine.Run (0.05f);
 		}
-	}
-
-	BossHealthDisplay Bar ()
-	{
-		BossHealthDisplay bar = StageScene.Add<BossHealthDisplay> ("HealthBar");
-		bar.BossHealthBar = StageScene.Obj ("Bar").AddComponent<RectTransform> ();
-		bar.gameObject.SetActive (false);
-		return bar;
 	}
 
 	T Target<T> (string name, float x) where T : MonoBehaviour, new()

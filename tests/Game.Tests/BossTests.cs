@@ -4,14 +4,6 @@ using Xunit;
 
 public class BossTests : Frame
 {
-	static GameObject Off (string name) { return StageScene.Obj (name, null, "Untagged", false); }
-	static Transform At (string name, float x, float y = 0f)
-	{
-		Transform t = StageScene.Obj (name).transform;
-		t.position = new Vector3 (x, y, 0f);
-		return t;
-	}
-
 	[Fact]
 	public void BossWarningTimerPhaseBannerAndHealthBar ()
 	{

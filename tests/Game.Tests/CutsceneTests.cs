@@ -5,8 +5,6 @@ using Xunit;
 
 public class CutsceneTests : Frame
 {
-	static GameObject Off (string name) { return StageScene.Obj (name, null, "Untagged", false); }
-
 	[Fact]
 	public void DimensionalShiftShowsTheLiveActionThenDialogueB ()
 	{

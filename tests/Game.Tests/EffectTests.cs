@@ -3,13 +3,6 @@ using Xunit;
 
 public class EffectTests : Frame
 {
-	static Transform At (string name, float x, float y = 0f, float z = 0f)
-	{
-		Transform t = StageScene.Obj (name).transform;
-		t.position = new Vector3 (x, y, z);
-		return t;
-	}
-
 	[Fact]
 	public void SceneEffectsSpinAimShakeSwapAndFollow ()
 	{

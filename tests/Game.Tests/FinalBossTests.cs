@@ -3,22 +3,6 @@ using Xunit;
 
 public class FinalBossTests : Frame
 {
-	static GameObject Off (string name) { return StageScene.Obj (name, null, "Untagged", false); }
-	static Transform At (string name, float x, float y = 0f, float z = 0f)
-	{
-		Transform t = StageScene.Obj (name).transform;
-		t.position = new Vector3 (x, y, z);
-		return t;
-	}
-
-	BossHealthDisplay Bar ()
-	{
-		BossHealthDisplay bar = StageScene.Add<BossHealthDisplay> ("HealthBar");
-		bar.BossHealthBar = StageScene.Obj ("Bar").AddComponent<RectTransform> ();
-		bar.gameObject.SetActive (false);
-		return bar;
-	}
-
 	[Fact]
 	public void ThanatosFightMovesTheBossAndTakes3DShots ()
 	{

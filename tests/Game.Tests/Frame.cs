@@ -27,6 +27,25 @@ public abstract class Frame : IDisposable
 	}
 	public void Dispose () { Assert.Empty (Engine.Exceptions); }
 
+	/// <summary>An inactive object, as a scene saves one.</summary>
+	protected static GameObject Off (string name) { return StageScene.Obj (name, null, "Untagged", false); }
+
+	protected static Transform At (string name, float x, float y = 0f, float z = 0f)
+	{
+		Transform t = StageScene.Obj (name).transform;
+		t.position = new Vector3 (x, y, z);
+		return t;
+	}
+
+	/// <summary>A hidden boss health bar.</summary>
+	protected static BossHealthDisplay Bar ()
+	{
+		BossHealthDisplay bar = StageScene.Add<BossHealthDisplay> ("HealthBar");
+		bar.BossHealthBar = StageScene.Obj ("Bar").AddComponent<RectTransform> ();
+		bar.gameObject.SetActive (false);
+		return bar;
+	}
+
 	/// <summary>Presses a button or key for one frame, then lets it go for one.</summary>
 	protected static void Tap (string button)
 	{
