@@ -9,10 +9,8 @@ namespace UnityEngine
 	public class Texture : Object { }
 	public class Texture2D : Texture { }
 	public class Sprite : Object { }
-	public class AudioClip : Object { public float length; }
+	public class AudioClip : Object { }
 	public class Mesh : Object { }
-
-	public class Shader : Object { }
 
 	/// <summary>Keeps its colour, textures, texture offset and the named floats and colours set on it.</summary>
 	public class Material : Object
@@ -20,14 +18,13 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
-		public Shader shader;
 		public Dictionary<string, float> floats = new Dictionary<string, float> ();
 		public Dictionary<string, Color> colors = new Dictionary<string, Color> ();
 		public Dictionary<string, Texture> textures = new Dictionary<string, Texture> ();
 		public Material () { }
 		public Material (Material source)
 		{
-			name = source.name; color = source.color; mainTexture = source.mainTexture; mainTextureOffset = source.mainTextureOffset; shader = source.shader;
+			name = source.name; color = source.color; mainTexture = source.mainTexture; mainTextureOffset = source.mainTextureOffset;
 			floats = new Dictionary<string, float> (source.floats);
 			colors = new Dictionary<string, Color> (source.colors);
 			textures = new Dictionary<string, Texture> (source.textures);
@@ -37,27 +34,24 @@ namespace UnityEngine
 		public void SetColor (string name, Color value) { colors[name] = value; if (name == "_Color") color = value; }
 		public Color GetColor (string name) { Color v; return colors.TryGetValue (name, out v) ? v : name == "_Color" ? color : Color.clear; }
 		public void SetTexture (string name, Texture value) { textures[name] = value; if (name == "_MainTex") mainTexture = value; }
-		public Texture GetTexture (string name) { Texture v; return textures.TryGetValue (name, out v) ? v : name == "_MainTex" ? mainTexture : null; }
-		public void SetTextureOffset (string name, Vector2 offset) { if (name == "_MainTex") mainTextureOffset = offset; }
 	}
 
 	public class Renderer : Component
 	{
 		[NonSerialized] bool isEnabled = true;
 		public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
-		Material shared, own;
-		/// <summary>This renderer's own Material: a copy of the shared one, made on first use.</summary>
+		Material own;
+		/// <summary>This renderer's own Material.</summary>
 		public Material material
 		{
-			get { if (own == null) own = shared == null ? new Material () : new Material (shared); return own; }
+			get { if (own == null) own = new Material (); return own; }
 			set { own = value; }
 		}
-		public Material sharedMaterial { get { return own ?? shared; } set { shared = value; own = null; } }
 		internal override void OnCloned () { if (own != null) own = new Material (own); }
 	}
 	public class MeshRenderer : Renderer { }
-	public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; public bool flipX; }
-	public class MeshFilter : Component { public Mesh mesh; public Mesh sharedMesh { get { return mesh; } set { mesh = value; } } }
+	public class SpriteRenderer : Renderer { }
+	public class MeshFilter : Component { public Mesh mesh; }
 
 	/// <summary>Plays nothing: keeps clip, volume, time and mute; isPlaying is true from Play to Stop.</summary>
 	public class AudioSource : Behaviour
@@ -66,21 +60,13 @@ namespace UnityEngine
 		float vol = 1f;
 		/// <summary>Kept between 0 and 1, as Unity's is.</summary>
 		public float volume { get { return vol; } set { vol = Mathf.Clamp01 (value); } }
-		public float pitch = 1f;
 		public float time;
 		public bool mute;
-		public bool loop;
-		public bool playOnAwake = true;
 		public bool ignoreListenerVolume;
 		bool playing;
-		/// <summary>Host side: how many times Play was called.</summary>
-		public int playCount;
 		public bool isPlaying { get { return playing; } }
-		public void Play () { playing = true; time = 0f; playCount++; }
-		public void PlayOneShot (AudioClip c) { playCount++; }
+		public void Play () { playing = true; time = 0f; }
 		public void Stop () { playing = false; }
-		public void Pause () { playing = false; }
-		public void UnPause () { playing = true; }
 	}
 
 	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
@@ -88,12 +74,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public float fieldOfView = 60f;
-		public float orthographicSize = 5f;
-		public bool orthographic;
-		public Color backgroundColor;
-		public float depth;
-		public static Camera main { get { GameObject go = GameObject.FindGameObjectWithTag ("MainCamera"); return go == null ? null : go.GetComponent<Camera> (); } }
 	}
 
 	/// <summary>Runs no animation clip: keeps its speed and what it was told.</summary>
@@ -103,25 +83,18 @@ namespace UnityEngine
 		/// <summary>Host side: how many times Rebind was called.</summary>
 		public int rebindCount;
 		public void Rebind () { rebindCount++; }
-		public Dictionary<string, bool> bools = new Dictionary<string, bool> ();
-		public void SetBool (string name, bool value) { bools[name] = value; }
-		public void Play (string state) { }
 	}
 
 	public class Rigidbody2D : Component
 	{
 		public bool isKinematic;
-		public Vector2 velocity;
-		public float gravityScale = 1f;
 	}
 
 	/// <summary>Centred on its object and scaled by its scale; overlaps in x and y.</summary>
 	public class Collider2D : Behaviour
 	{
-		public bool isTrigger = true;
-		public Vector2 offset;
 		internal virtual Vector2 HalfSize { get { return Vector2.zero; } }
-		internal Vector2 Centre { get { Vector3 p = transform.position; return new Vector2 (p.x + offset.x, p.y + offset.y); } }
+		internal Vector2 Centre { get { Vector3 p = transform.position; return new Vector2 (p.x, p.y); } }
 		internal bool Overlaps (Collider2D o)
 		{
 			Vector2 a = Centre, b = o.Centre;

@@ -11,7 +11,6 @@ namespace UnityEngine
 		public static Vector2 zero { get { return new Vector2 (0, 0); } }
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y); } }
 		public static float Distance (Vector2 a, Vector2 b) { return (a - b).magnitude; }
-		public static Vector2 Lerp (Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01 (t); return new Vector2 (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
 		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
@@ -25,19 +24,15 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) { this.x = x; this.y = y; z = 0; }
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
-		public static Vector3 down { get { return new Vector3 (0, -1, 0); } }
 		public static Vector3 left { get { return new Vector3 (-1, 0, 0); } }
 		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
-		public static Vector3 back { get { return new Vector3 (0, 0, -1); } }
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01 (t); return a + (b - a) * t; }
@@ -134,7 +129,6 @@ namespace UnityEngine
 			if (Dot (a, b) < 0f) b = new Quaternion (-b.x, -b.y, -b.z, -b.w);
 			return new Quaternion (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t).Normalized ();
 		}
-		public static Quaternion Slerp (Quaternion a, Quaternion b, float t) { return Lerp (a, b, t); }
 
 		/// <summary>The rotation whose forward (z) is the given direction, with y as near up as it can be.</summary>
 		public static Quaternion LookRotation (Vector3 forward, Vector3 up)
@@ -176,43 +170,21 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color (float r, float g, float b) { this.r = r; this.g = g; this.b = b; a = 1f; }
 		public static Color white { get { return new Color (1, 1, 1, 1); } }
-		public static Color black { get { return new Color (0, 0, 0, 1); } }
 		public static Color clear { get { return new Color (0, 0, 0, 0); } }
 		public static Color green { get { return new Color (0, 1, 0, 1); } }
-		public static Color red { get { return new Color (1, 0, 0, 1); } }
-		public static Color Lerp (Color a, Color b, float t)
-		{
-			t = Mathf.Clamp01 (t);
-			return new Color (a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
 		public override string ToString () { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
 	}
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
-		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
+		public const float Rad2Deg = (float)(180.0 / Math.PI);
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp (v, 0f, 1f); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
-		public static float MoveTowards (float current, float target, float maxDelta)
-		{
-			if (Math.Abs (target - current) <= maxDelta) return target;
-			return current + Math.Sign (target - current) * maxDelta;
-		}
-		public static float Abs (float v) { return Math.Abs (v); }
-		public static float Sin (float v) { return (float)Math.Sin (v); }
-		public static float Cos (float v) { return (float)Math.Cos (v); }
-		public static float Sqrt (float v) { return (float)Math.Sqrt (v); }
 		public static float Min (float a, float b) { return Math.Min (a, b); }
 		public static float Max (float a, float b) { return Math.Max (a, b); }
 		public static int RoundToInt (float v) { return (int)Math.Round (v, MidpointRounding.ToEven); }
-		public static float Round (float v) { return (float)Math.Round (v, MidpointRounding.ToEven); }
-		public static float PingPong (float t, float length) { t %= length * 2f; return length - Math.Abs (t - length); }
 	}
 
 	public static class Random
@@ -224,6 +196,5 @@ namespace UnityEngine
 		public static int Range (int min, int max) { return max <= min ? min : rng.Next (min, max); }
 		/// <summary>The maximum is included.</summary>
 		public static float Range (float min, float max) { return min + (float)rng.NextDouble () * (max - min); }
-		public static float value { get { return (float)rng.NextDouble (); } }
 	}
 }

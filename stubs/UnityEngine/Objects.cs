@@ -7,14 +7,11 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0 }
-
 	public class Object
 	{
 		[NonSerialized] internal bool destroyed;
 		[NonSerialized] string objName = "";
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public HideFlags hideFlags;
 
 		static bool IsNull (Object o) { return ReferenceEquals (o, null) || o.destroyed; }
 		public static bool operator == (Object a, Object b)
@@ -31,8 +28,6 @@ namespace UnityEngine
 
 		/// <summary>Takes effect at the end of the frame; a component goes alone, a GameObject with its children.</summary>
 		public static void Destroy (Object obj) { if (!IsNull (obj)) Engine.pendingDestroy.Add (obj); }
-		public static void Destroy (Object obj, float t) { if (!IsNull (obj)) Engine.delayedDestroy.Add (new KeyValuePair<Object, float> (obj, Time.time + t)); }
-		public static void DestroyImmediate (Object obj) { Engine.DestroyNow (obj); }
 		public static void DontDestroyOnLoad (Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -43,13 +38,6 @@ namespace UnityEngine
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone (original, position, rotation); }
 		public static Object Instantiate (Object original) { return Engine.Clone (original, null, null); }
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) { return Engine.Clone (original, position, rotation); }
-
-		public static T FindObjectOfType<T> () where T : Object
-		{
-			foreach (GameObject go in Engine.objects)
-				if (go.activeInHierarchy) { T c = go.GetComponent<T> (); if (c != null) return c; }
-			return null;
-		}
 	}
 
 	public class GameObject : Object
@@ -85,7 +73,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool isStatic;
 
 		public void SetActive (bool value)
 		{
@@ -101,24 +88,6 @@ namespace UnityEngine
 		public T GetComponent<T> () where T : class
 		{
 			foreach (Component c in components) if (!c.destroyed && c is T) return c as T;
-			return null;
-		}
-		public Component GetComponent (Type type)
-		{
-			foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType (c)) return c;
-			return null;
-		}
-		public T[] GetComponents<T> () where T : class
-		{
-			List<T> list = new List<T> ();
-			foreach (Component c in components) if (!c.destroyed && c is T) list.Add (c as T);
-			return list.ToArray ();
-		}
-		public T GetComponentInChildren<T> () where T : class
-		{
-			T c = GetComponent<T> ();
-			if (c != null) return c;
-			foreach (Transform t in transform.children) { c = t.gameObject.GetComponentInChildren<T> (); if (c != null) return c; }
 			return null;
 		}
 		public T AddComponent<T> () where T : Component, new()
@@ -190,9 +159,6 @@ namespace UnityEngine
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public bool CompareTag (string t) { return go.tag == t; }
 		public T GetComponent<T> () where T : class { return go.GetComponent<T> (); }
-		public Component GetComponent (Type type) { return go.GetComponent (type); }
-		public T[] GetComponents<T> () where T : class { return go.GetComponents<T> (); }
-		public T GetComponentInChildren<T> () where T : class { return go.GetComponentInChildren<T> (); }
 		public void SendMessage (string methodName) { go.SendMessage (methodName); }
 		public void SendMessage (string methodName, object value) { go.SendMessage (methodName, value); }
 		internal virtual void OnCloned () { }
@@ -212,24 +178,17 @@ namespace UnityEngine
 				if (mb != null && mb.awoken && go.activeInHierarchy) Engine.Call (mb, value ? "OnEnable" : "OnDisable", null);
 			}
 		}
-		public bool isActiveAndEnabled { get { return isEnabled && go.activeInHierarchy; } }
 	}
 
 	public class Coroutine
 	{
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator> ();
 		internal object waitingFor;
-		internal float resumeAt;
 		internal bool done;
 		internal int startFrame = -1;
 	}
 
 	public class YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal float seconds;
-		public WaitForSeconds (float seconds) { this.seconds = seconds; }
-	}
 
 	public class MonoBehaviour : Behaviour
 	{
@@ -244,14 +203,8 @@ namespace UnityEngine
 			Engine.Resume (co);
 			return co;
 		}
-		public Coroutine StartCoroutine (string methodName) { return StartCoroutine ((IEnumerator)Engine.Call (this, methodName, null)); }
-		public void StopCoroutine (Coroutine co) { if (co != null) co.done = true; }
-		public void StopAllCoroutines () { foreach (Coroutine co in coroutines) co.done = true; }
-		public void Invoke (string methodName, float time) { Engine.invokes.Add (new KeyValuePair<MonoBehaviour, KeyValuePair<string, float>> (this, new KeyValuePair<string, float> (methodName, Time.time + time))); }
-		public static void print (object message) { Debug.Log (message); }
+		internal void StopAllCoroutines () { foreach (Coroutine co in coroutines) co.done = true; }
 	}
-
-	public enum Space { World, Self }
 
 	public class Transform : Component, IEnumerable
 	{
@@ -280,7 +233,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint (Vector3 p) { return position + rotation * Vector3.Scale (lossyScale, p); }
 		public Vector3 InverseTransformPoint (Vector3 p)
@@ -291,9 +243,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>Setting the parent keeps the world pose, as Unity's does.</summary>
-		public Transform parent { get { return parentT; } set { SetParent (value, true); } }
-		public void SetParent (Transform p) { SetParent (p, true); }
-		public void SetParent (Transform p, bool worldPositionStays)
+		public Transform parent { get { return parentT; } set { SetParent (value); } }
+		void SetParent (Transform p)
 		{
 			if (ReferenceEquals (p, null) || p.destroyed) p = null;
 			Vector3 pos = position, sca = lossyScale;
@@ -301,17 +252,12 @@ namespace UnityEngine
 			if (parentT != null) parentT.children.Remove (this);
 			parentT = p;
 			if (p != null) p.children.Add (this);
-			if (worldPositionStays)
-			{
-				position = pos;
-				rotation = rot;
-				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
-				localSca = new Vector3 (ps.x == 0 ? sca.x : sca.x / ps.x, ps.y == 0 ? sca.y : sca.y / ps.y, ps.z == 0 ? sca.z : sca.z / ps.z);
-			}
+			position = pos;
+			rotation = rot;
+			Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+			localSca = new Vector3 (ps.x == 0 ? sca.x : sca.x / ps.x, ps.y == 0 ? sca.y : sca.y / ps.y, ps.z == 0 ? sca.z : sca.z / ps.z);
 		}
-		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild (int i) { return children[i]; }
+		internal Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public Transform Find (string n)
 		{
 			Transform t = this;
@@ -326,15 +272,10 @@ namespace UnityEngine
 		}
 		public IEnumerator GetEnumerator () { return children.ToArray ().GetEnumerator (); }
 
-		public void Translate (Vector3 v) { Translate (v, Space.Self); }
-		public void Translate (Vector3 v, Space space) { position = position + (space == Space.Self ? rotation * v : v); }
-		public void Rotate (Vector3 eulers) { Rotate (eulers, Space.Self); }
-		public void Rotate (Vector3 eulers, Space space)
-		{
-			if (space == Space.Self) localRotation = localRot * Quaternion.Euler (eulers);
-			else rotation = Quaternion.Euler (eulers) * rotation;
-		}
-		public void Rotate (float x, float y, float z) { Rotate (new Vector3 (x, y, z)); }
+		/// <summary>Moves in the object's own space.</summary>
+		public void Translate (Vector3 v) { position = position + rotation * v; }
+		/// <summary>Turns in the object's own space.</summary>
+		public void Rotate (Vector3 eulers) { localRotation = localRot * Quaternion.Euler (eulers); }
 		public void LookAt (Transform target) { if (target != null) LookAt (target.position); }
 		public void LookAt (Vector3 point) { if ((point - position).magnitude > 1e-6f) rotation = Quaternion.LookRotation (point - position, Vector3.up); }
 	}

@@ -19,12 +19,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single = 0, Additive = 1 }
-
-	public struct Scene
-	{
-		public string name;
-	}
+	public enum LoadSceneMode { Single = 0 }
 
 	public static class SceneManager
 	{
@@ -44,8 +39,6 @@ namespace UnityEngine.SceneManagement
 		{
 			if (!scenes.ContainsKey (name)) throw new ArgumentException ("Scene '" + name + "' couldn't be loaded because it has not been registered.");
 		}
-
-		public static Scene GetActiveScene () { return new Scene { name = Engine.activeScene }; }
 
 		/// <summary>The load happens at the end of this frame, or at once outside a frame.</summary>
 		public static void LoadScene (string name) { LoadScene (name, LoadSceneMode.Single); }

@@ -8,12 +8,11 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime;
-		public static float unscaledDeltaTime;
 		public static float time;
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount;
-		internal static void Clear () { deltaTime = 0f; unscaledDeltaTime = 0f; time = 0f; timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0; }
+		internal static void Clear () { deltaTime = 0f; time = 0f; timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0; }
 	}
 
 	/// <summary>Axes, buttons and keys as the host feeds them; a press is "down" for the next frame only.</summary>
@@ -34,7 +33,6 @@ namespace UnityEngine
 		public static float GetAxis (string name) { float v; return axes.TryGetValue (name, out v) ? v : 0f; }
 		public static bool GetButton (string name) { return held.Contains (name); }
 		public static bool GetButtonDown (string name) { return down.Contains (name); }
-		public static bool GetKey (string name) { return held.Contains (name); }
 		public static bool GetKeyDown (string name) { return down.Contains (name); }
 		public static bool anyKey { get { return held.Count > 0; } }
 		public static bool anyKeyDown { get { return down.Count > 0; } }
@@ -52,7 +50,6 @@ namespace UnityEngine
 		public static void SetString (string key, string value) { strings[key] = value; }
 		public static bool HasKey (string key) { return ints.ContainsKey (key) || strings.ContainsKey (key); }
 		public static void DeleteAll () { ints.Clear (); strings.Clear (); }
-		public static void Save () { }
 	}
 
 	public static class Debug

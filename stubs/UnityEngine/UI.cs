@@ -9,27 +9,22 @@ namespace UnityEngine.UI
 		public Color color = Color.white;
 		public RectTransform rectTransform { get { return transform as RectTransform ?? gameObject.AddComponent<RectTransform> (); } }
 	}
-	public class Text : Graphic { public string text = ""; public int fontSize; }
-	public class Image : Graphic { public Sprite sprite; public float fillAmount = 1f; }
-	public class RawImage : Graphic { public Texture texture; }
+	public class Text : Graphic { public string text = ""; }
+	public class Image : Graphic { public Sprite sprite; }
 }
 
 namespace UnityEngine.EventSystems
 {
-	public class EventSystem : Behaviour { public static EventSystem current; public void SetSelectedGameObject (GameObject go) { } }
+	public class EventSystem : Behaviour { }
 }
 
 namespace UnityEngine.Video
 {
-	/// <summary>Plays nothing: isPlaying is true from Play to Stop; time and frame are kept.</summary>
+	/// <summary>Plays nothing: isPlaying is true once Play is called.</summary>
 	public class VideoPlayer : Behaviour
 	{
 		bool playing;
-		public double time;
-		public long frame;
 		public bool isPlaying { get { return playing; } }
 		public void Play () { playing = true; }
-		public void Stop () { playing = false; time = 0; }
-		public void Pause () { playing = false; }
 	}
 }
