@@ -57,7 +57,6 @@ namespace UnityEngine
 			sceneName = Engine.SceneBeingMade;
 			inScene = true;
 			Engine.objects.Add (this);
-			Engine.pendingAwake.Add (this);
 		}
 		internal GameObject (string name, bool bare) { this.name = name; }
 
