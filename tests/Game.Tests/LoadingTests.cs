@@ -4,8 +4,13 @@ using Xunit;
 
 public class LoadingTests : Frame
 {
-	static BackgroundLoading Preload (LoadingScreen screen)
+	/// <summary>A loading screen waiting in its third phase, with a main-game preload under it.</summary>
+	static BackgroundLoading Preload (string scene, int stage)
 	{
+		SceneManager.Register (scene, () => StageScene.Obj (scene + "Object"));
+		PlayerPrefs.SetInt ("Stage", stage);
+		LoadingScreen screen = StageScene.LoadingScreen (true);
+		screen.LoadPhase = 3;
 		BackgroundLoading b = StageScene.Add<BackgroundLoading> ("BackgroundLoading", screen.transform);
 		b.IsMainGame = true;
 		b.LoadingScreenScript = screen;
@@ -16,17 +21,14 @@ public class LoadingTests : Frame
 	[Fact]
 	public void BackgroundPreloadHoldsTheCutsceneUntilReadyThenFadesTheLoadingScreenOut ()
 	{
-		SceneManager.Register ("InterludeFriends", () => StageScene.Obj ("Friends"));
-		PlayerPrefs.SetInt ("Stage", 2);
-		LoadingScreen screen = StageScene.LoadingScreen (true);
-		screen.LoadPhase = 3;
-		BackgroundLoading b = Preload (screen);
+		BackgroundLoading b = Preload ("InterludeFriends", 2);
+		LoadingScreen screen = b.LoadingScreenScript;
 		Engine.Run (1f);
-		Assert.Null (GameObject.Find ("Friends"));
+		Assert.Null (GameObject.Find ("InterludeFriendsObject"));
 		Assert.Equal (3, screen.LoadPhase);
 		b.LoadSceneWhenReady ();
 		Engine.Run (0.1f);
-		Assert.NotNull (GameObject.Find ("Friends"));
+		Assert.NotNull (GameObject.Find ("InterludeFriendsObject"));
 		Assert.Equal (4, screen.LoadPhase);
 		Engine.Run (1f);
 		Assert.True (b == null && screen == null);
@@ -35,17 +37,13 @@ public class LoadingTests : Frame
 	[Fact]
 	public void BackgroundPreloadPicksTheSceneByStageAndCancelUnloadsIt ()
 	{
-		SceneManager.Register ("MimiWaicluseTogether", () => StageScene.Obj ("Mimi"));
-		PlayerPrefs.SetInt ("Stage", 5);
-		LoadingScreen screen = StageScene.LoadingScreen (true);
-		screen.LoadPhase = 3;
-		BackgroundLoading b = Preload (screen);
+		BackgroundLoading b = Preload ("MimiWaicluseTogether", 5);
 		Engine.Run (0.5f);
 		Assert.Equal ("MimiWaicluseTogether", b.SceneNameToLoad);
 		b.CancelLoadScene ();
 		Engine.Run (1f);
 		Assert.True (b == null);
-		Assert.Null (GameObject.Find ("Mimi"));
+		Assert.Null (GameObject.Find ("MimiWaicluseTogetherObject"));
 		Assert.Empty (SceneManager.Loaded);
 	}
 }
