@@ -181,13 +181,11 @@ namespace UnityEngine
 
 	public class Coroutine
 	{
-		internal Stack<IEnumerator> stack = new Stack<IEnumerator> ();
-		internal object waitingFor;
+		internal IEnumerator routine;
 		internal bool done;
 		internal int startFrame = -1;
 	}
 
-	public class YieldInstruction { }
 
 	public class MonoBehaviour : Behaviour
 	{
@@ -196,8 +194,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine (IEnumerator routine)
 		{
-			Coroutine co = new Coroutine ();
-			co.stack.Push (routine);
+			Coroutine co = new Coroutine { routine = routine };
 			coroutines.Add (co);
 			Engine.Resume (co);
 			return co;

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	/// <summary>Finishes on a later frame; holds at progress 0.9 while allowSceneActivation is false.</summary>
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		public bool isDone;
 		public float progress;
