@@ -24,8 +24,8 @@ public class BossTests : Frame
 		longer.transform.position = new Vector3 (14f, 0f, 0f);
 		longer.PhaseShiftDisplay = Off ("LongBanner");
 		longer.LongerMessage = true;
-		BossHealthDisplay bar = StageScene.Add<BossHealthDisplay> ("HealthBar");
-		bar.BossHealthBar = StageScene.Obj ("Bar").AddComponent<RectTransform> ();
+		BossHealthDisplay bar = Bar ();
+		bar.gameObject.SetActive (true);
 		bar.GetInitialHealthValue (500f);
 		bar.TrueHealthValue = 250f;
 		Engine.Frame (1f / 60f);
