@@ -268,9 +268,9 @@ public class GameMaster : MonoBehaviour {
 
 			if (AutoFastForwardActive == 1) {
 				if (GameCameraTrans.position.x + 12 < AutoFastForwardMarker.position.x) {
-					// The time scale is never reset here, so it stays at 15 after state 2.
 					Time.timeScale = 15.0f;
 				} else {
+					Time.timeScale = 1.0f;
 					AutoFastForwardActive = 2;
 				}
 			}

@@ -74,6 +74,7 @@ public class StageTests : Frame
 		Engine.Run (0.3f);
 		Assert.True (camera.position.x + 12f >= 30f);
 		Assert.Equal (2, master.AutoFastForwardActive);
+		Assert.Equal (1f, Time.timeScale);
 	}
 
 	[Fact]
