@@ -41,14 +41,12 @@ public class DialogueKeyframe : MonoBehaviour {
                 // Wait Until click before continuing
                 if (Input.GetButtonDown("Fire"))
                 {
-                    // SentData is already true by this point in normal flow, so this branch only
-                    // runs if the send was skipped.
                     if (!SentData)
                     {
                         SendData();
-                        thisManager.CurrentAnimation.enabled = true;
                         thisManager.GameCamScript.enabled = true;
                     }
+                    thisManager.CurrentAnimation.enabled = true;
                 }
                 break;
         }

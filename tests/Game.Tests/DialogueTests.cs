@@ -47,6 +47,10 @@ public class DialogueTests : Frame
 		Assert.True (m.GameCamScript.enabled);
 		Assert.Equal ("Over there!", m.DialogueText.text);
 		Assert.Equal ("Xarvindo", m.DialogueImage.sprite.name);
+		Input.Press ("Fire");
+		Engine.Frame (0.02f);
+		Input.Release ("Fire");
+		Assert.True (m.CurrentAnimation.enabled);
 		Engine.Run (0.5f);
 		Assert.True (m.DialogueBox.transform.localScale.y > 0.9f);
 		Engine.Run (1.6f);
