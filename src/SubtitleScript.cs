@@ -45,9 +45,8 @@ public class SubtitleScript : MonoBehaviour
 	{
 		if(!InitialLine)
 		{
-			// A divider is logged first. The first subtitle line itself is never logged; only the
-			// lines after it are.
 			DialogueLogScript.AddLine ("-------------------------------");
+			DialogueLogScript.AddLine ("\"" + SubtitleLines[CurrentLine].Line + "\"");
 			InitialLine = true;
 		}
 		

@@ -181,7 +181,7 @@ public class DialogueTests : Frame
 		Assert.True (delay == null && delay.DialogueHolder.activeSelf && delay.DialogueCamera.activeSelf);
 		Assert.Equal ("", sub.SubtitleDisplay.text);
 		Assert.True (sub == null);
-		Assert.Equal ("\"Bye\"\n\n-------------------------------\n\nEarlier", log.Log);
+		Assert.Equal ("\"Bye\"\n\n\"Hi\"\n\n-------------------------------\n\nEarlier", log.Log);
 
 		LoadingScreen screen = StageScene.LoadingScreen ();
 		screen.DialogueLogScript = log;
