@@ -65,8 +65,8 @@ namespace UnityEngine
 		public bool ignoreListenerVolume;
 		bool playing;
 		public bool isPlaying { get { return playing; } }
-		public void Play () { playing = true; time = 0f; }
-		public void Stop () { playing = false; }
+		public void Play () { playing = true; }
+		public void Stop () { playing = false; time = 0f; }
 	}
 
 	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }

@@ -171,6 +171,7 @@ public class DialogueTests : Frame
 		Assert.Equal ("Hi", sub.SubtitleDisplay.text);
 		Assert.True (voice.isPlaying);
 		Assert.Equal ("V1", voice.clip.name);
+		Assert.InRange (voice.time, 0.01f, 40f);
 		Assert.Equal (1f, voice.volume);
 		Assert.True (girls.Scenes[0] == null && girls.Scenes[1] == null && girls.Scenes[2].activeSelf);
 		Engine.Run (0.7f);
