@@ -109,13 +109,12 @@ public class ActualTitleScript : MonoBehaviour
 
 	void Start () 
 	{
-		OptMusicVolume = PlayerPrefs.GetInt ("MusicVolume");
-		OptSFXVolume = PlayerPrefs.GetInt ("SFXVolume");
+		OptMusicVolume = PlayerPrefs.GetInt ("MusicVolume", 100);
+		OptSFXVolume = PlayerPrefs.GetInt ("SFXVolume", 100);
 		OptHUD = PlayerPrefs.GetInt ("HUD");
 		OptAA = PlayerPrefs.GetInt ("AA");
 		OptVsync = PlayerPrefs.GetInt ("Vsync");
-		// PlayerPrefs.GetInt returns 0 for a missing key. On a first run both volumes are
-		// therefore 0 and the listener is muted until the player raises the SFX volume in Options.
+		// On a first run, with no saved volumes, both start at full.
 		AudioListener.volume = OptSFXVolume / 100f;
 		// These are defaults that the switches below overwrite when the saved index is in range.
 		// An out-of-range saved value keeps 8x anti-aliasing and vsync off.

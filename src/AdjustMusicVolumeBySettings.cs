@@ -14,10 +14,10 @@ public class AdjustMusicVolumeBySettings : MonoBehaviour
     void Start()
     {
         // The starting volume becomes the base; e.g. base 0.8 with setting 50 gives 0.4, and a
-        // missing key reads as 0, which mutes it.
+        // missing key reads as 100, which keeps the base.
         VolumeMultiplier = thisAudioSource.volume;
         thisAudioSource.ignoreListenerVolume = true;
-        thisAudioSource.volume = VolumeMultiplier * (PlayerPrefs.GetInt("MusicVolume") / 100f);
+        thisAudioSource.volume = VolumeMultiplier * (PlayerPrefs.GetInt("MusicVolume", 100) / 100f);
         
     }
 

@@ -208,8 +208,12 @@ public class TitleTests : Frame
 	public void OptionsStepWrapSaveAndApplyAtTheNextStart ()
 	{
 		ActualTitleScript t = Menu ();
+		AdjustMusicVolumeBySettings firstMusic = StageScene.Add<AdjustMusicVolumeBySettings> ("FirstMusic");
+		firstMusic.thisAudioSource = firstMusic.gameObject.AddComponent<AudioSource> ();
+		firstMusic.thisAudioSource.volume = 0.8f;
 		Engine.Frame (1f / 60f);
-		Assert.Equal (0f, AudioListener.volume);
+		Assert.Equal (1f, AudioListener.volume);
+		Assert.Equal (0.8f, firstMusic.thisAudioSource.volume, 4);
 		t.CurrentMenu = ActualTitleScript.Menu.Options;
 		t.OptMusicVolume = 95;
 		Stick ("Horizontal", 1f);
@@ -219,7 +223,7 @@ public class TitleTests : Frame
 		Assert.Equal (0, t.OptMusicVolume);
 		Stick ("Vertical", -1f);
 		Stick ("Horizontal", -1f);
-		Assert.Equal (100, t.OptSFXVolume);
+		Assert.Equal (95, t.OptSFXVolume);
 		Stick ("Vertical", -1f);
 		Stick ("Horizontal", 1f);
 		Assert.Equal ("Off", t.OptionsMenuTexts[2].text);
@@ -238,7 +242,7 @@ public class TitleTests : Frame
 		Assert.Equal (1, t.OptVsync);
 		Tap ("Grab");
 		Assert.Equal (ActualTitleScript.Menu.MainMenu, t.CurrentMenu);
-		Assert.Equal (100, PlayerPrefs.GetInt ("SFXVolume"));
+		Assert.Equal (95, PlayerPrefs.GetInt ("SFXVolume"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("HUD"));
 		Assert.Equal (3, PlayerPrefs.GetInt ("AA"));
 
