@@ -573,8 +573,8 @@ public class ActualTitleScript : MonoBehaviour
 				StoryModeHighScoreDisplay.text = "High Score: " + StoryModeHighScores [7];
 				break;
 			}
-			// Back still works during the fly-out, because it is not gated by StartLoading.
-			if (Input.GetButtonDown ("Grab")) 
+			// Back is ignored once the fly-out has started, so the load always finishes.
+			if (StartLoading == 0 && Input.GetButtonDown ("Grab")) 
 			{
 				CurrentMenu = Menu.StoryModeDifficulty;
 				MenuClick2Source.Play ();
@@ -621,7 +621,7 @@ public class ActualTitleScript : MonoBehaviour
 			{
 				StartLoadingSequence ();
 			}
-			if (Input.GetButtonDown ("Grab")) 
+			if (StartLoading == 0 && Input.GetButtonDown ("Grab")) 
 			{
 				CurrentMenu = Menu.MainMenu;
 				MenuClick2Source.Play ();
