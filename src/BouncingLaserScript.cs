@@ -49,22 +49,22 @@ public class BouncingLaserScript : MonoBehaviour
     void FixedUpdate()
     {
 
-        thisTrans.position = new Vector3(thisTrans.position.x + DirectionX * Speed, thisTrans.position.y + DirectionY * Speed,
-            thisTrans.position.z);
+        thisTrans.localPosition = new Vector3(thisTrans.localPosition.x + DirectionX * Speed, thisTrans.localPosition.y + DirectionY * Speed,
+            thisTrans.localPosition.z);
 
-        if (thisTrans.position.x <= XLimits.x)
+        if (thisTrans.localPosition.x <= XLimits.x)
         {
             DirectionX = 1;
         }
-        if (thisTrans.position.x >= XLimits.y)
+        if (thisTrans.localPosition.x >= XLimits.y)
         {
             DirectionX = -1;
         }
-        if (thisTrans.position.y <= YLimits.x)
+        if (thisTrans.localPosition.y <= YLimits.x)
         {
             DirectionY = 1;
         }
-        if (thisTrans.position.y >= YLimits.y)
+        if (thisTrans.localPosition.y >= YLimits.y)
         {
             DirectionY = -1;
         }

@@ -94,9 +94,9 @@ public class BulletTests : Frame
 		for (int i = 0; i < 300; i++)
 		{
 			Engine.Frame (1f / 60f);
-			minX = Mathf.Min (minX, bouncing.transform.position.x);
-			maxX = Mathf.Max (maxX, bouncing.transform.position.x);
-			Assert.InRange (bouncing.transform.position.y, -2.1f, 2.1f);
+			minX = Mathf.Min (minX, bouncing.transform.localPosition.x);
+			maxX = Mathf.Max (maxX, bouncing.transform.localPosition.x);
+			Assert.InRange (bouncing.transform.localPosition.y, -2.1f, 2.1f);
 		}
 		Assert.True (minX < -2.9f && maxX > 2.9f && maxX < 3.15f);
 		Assert.True (Vector3.Distance (lockOn.transform.position, player.transform.position) < 0.1f);
