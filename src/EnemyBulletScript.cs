@@ -118,11 +118,11 @@ void Awake()
 
     void FixedUpdate()
     {
-        // Auto-start bullets copy ActivateTimer as their timer, so the activation check below
-        // passes on the first tick.
+        // Auto-start bullets start their timer at ActivateTimer, so the activation check below
+        // passes on the first tick, and count on from there.
         if (NoParentScriptStartAutomatically)
         {
-            BulletTimer = ActivateTimer;
+            BulletTimer = Mathf.Max(BulletTimer + Time.deltaTime, ActivateTimer);
         }
         else
         {
@@ -293,7 +293,7 @@ void Awake()
     {
         if (NoParentScriptStartAutomatically)
         {
-            BulletTimer = ActivateTimer;
+            BulletTimer = Mathf.Max(BulletTimer, ActivateTimer);
         }
         else
         {
@@ -354,18 +354,17 @@ void Awake()
                 }
                 else
                 {
-                    // The ±45 limits compare the quaternion's y component, which lies between -1
-                    // and 1, so they never stop the turn.
+                    // The turn stops at ±45 degrees about the z axis.
                     if (thisTrans.position.y > CenterOfRoy.position.y)
                     {
-                        if (thisTrans.rotation.y < 45)
+                        if (Mathf.DeltaAngle(0, thisTrans.eulerAngles.z) < 45)
                         {
                             thisTrans.Rotate(Vector3.forward * RotationSpeed * Time.deltaTime);
                         }
                     }
                     if (thisTrans.position.y < CenterOfRoy.position.y)
                     {
-                        if (thisTrans.rotation.y > -45)
+                        if (Mathf.DeltaAngle(0, thisTrans.eulerAngles.z) > -45)
                         {
                             thisTrans.Rotate(Vector3.forward * -RotationSpeed * Time.deltaTime);
                         }

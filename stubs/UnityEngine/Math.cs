@@ -185,6 +185,8 @@ namespace UnityEngine
 		public static float Min (float a, float b) { return Math.Min (a, b); }
 		public static float Max (float a, float b) { return Math.Max (a, b); }
 		public static int RoundToInt (float v) { return (int)Math.Round (v, MidpointRounding.ToEven); }
+		/// <summary>The shortest signed turn from current to target, in degrees (-180 to 180).</summary>
+		public static float DeltaAngle (float current, float target) { float d = ((target - current) % 360f + 360f) % 360f; return d > 180f ? d - 360f : d; }
 	}
 
 	public static class Random

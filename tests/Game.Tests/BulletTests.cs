@@ -54,6 +54,24 @@ public class BulletTests : Frame
 	}
 
 	[Fact]
+	public void SelfDestructingBulletHitsOnlyHalfASecondAfterItStarts ()
+	{
+		BulletStage ();
+		GameObject go = EnemyBullet (camera);
+		go.transform.position = GameObject.FindGameObjectWithTag ("CenterOfRoy").transform.position + new Vector3 (0.8f, 0f, 0f);
+		EnemyBulletScript b = go.AddComponent<EnemyBulletScript> ();
+		b.NoParentScriptStartAutomatically = true;
+		b.SelfDestructWhenNearPlayer = true;
+		b.MatchGameCam = true;
+		b.MovementSpeed = 1.5f;
+		go.SetActive (true);
+		Engine.Run (0.45f);
+		Assert.False (player.CurrentlyDead);
+		Engine.Run (0.3f);
+		Assert.True (player.CurrentlyDead);
+	}
+
+	[Fact]
 	public void BulletStampsTurnAndWrapItAndSpraysDriveTheTimer ()
 	{
 		BulletStage ();
