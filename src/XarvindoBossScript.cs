@@ -74,8 +74,8 @@ public class XarvindoBossScript: MonoBehaviour
             //Timer + Hard timeout
             PhaseTimer += Time.deltaTime;
             // After 84 seconds in any one phase the fight ends as if defeated; the timer resets on
-            // each phase change.
-            if (PhaseTimer >= 84)
+            // each phase change, and the end phases are left alone.
+            if (PhaseTimer >= 84 && Phase < 3)
             {
                 Phase = 3;
             }
@@ -136,7 +136,7 @@ public class XarvindoBossScript: MonoBehaviour
                         GameObject TempBullet = Instantiate(AutoAimBullet2, new Vector3(AutoAimSpot3.position.x, AutoAimSpot3.position.y + 0.5f, AutoAimSpot3.position.z), new Quaternion(0, 0, 0, 0));
                         GameObject TempBullet2 = Instantiate(AutoAimBullet2, new Vector3(AutoAimSpot3.position.x, AutoAimSpot3.position.y - 0.5f, AutoAimSpot3.position.z), new Quaternion(0, 0, 0, 0));
                         ConfirmBulletsFired = true;
-                        PatternTick = 0;
+                        PatternTick = -1;
                     }
                     break;
 

@@ -64,6 +64,8 @@ public class BossFightTests : Frame
 		Assert.Equal (59, master.Score);
 		Engine.Run (0.1f);
 		Assert.Equal (2, GameObject.FindObjectsByName ("Aim3(Clone)").Length);
+		Engine.Run (1.2f);
+		Assert.Equal (4, GameObject.FindObjectsByName ("Aim3(Clone)").Length);
 		target.transform.position = new Vector3 (camera.position.x + 5f, 0f, 0f);
 		Shoot (target.transform, 5);
 		Assert.Equal (5074, master.Score);
@@ -73,7 +75,7 @@ public class BossFightTests : Frame
 		Assert.InRange (camera.position.x, 188f, 189f);
 
 		Engine.Reset ();
-		StageScene.Camera ();
+		camera = StageScene.Camera ();
 		boss = StageScene.Add<XarvindoBossScript> ("Xarvindo");
 		boss.Activator = boss.transform;
 		boss.XarvindoAnimation = StageScene.Add<Animator> ("XarvindoAnimation");
@@ -86,6 +88,8 @@ public class BossFightTests : Frame
 		Assert.Equal (0, boss.Phase);
 		Engine.Run (0.2f);
 		Assert.Equal (4, boss.Phase);
+		Engine.Run (1f);
+		Assert.InRange (camera.position.x, -7.5f, -6.5f);
 	}
 
 	[Fact]
