@@ -339,7 +339,7 @@ public class EnemyScript : MonoBehaviour {
 					gameObject.layer = 0; //so as to avoid enemy picking up bullets and being invincible B))))))) isn't smth on my end...
 
 					//reset their rotation
-					transform.rotation = new Quaternion (0.0f, 0.0f, 0.0f, 0.0f);
+					transform.rotation = Quaternion.identity;
 
 					// Thrown enemies travel right at 15 units per second.
 					transform.Translate (Vector3.right * 15.0f * Time.deltaTime);
@@ -490,7 +490,7 @@ public class EnemyScript : MonoBehaviour {
 									thisGameMaster.AddEnemyToKillCount ();
 
 									Destroy (this.gameObject);
-								} else {
+								} else if (!FlyToActive) {
 									FlyToActive = true;
 
 									// The local pose is copied under the background camera, so the
@@ -516,6 +516,7 @@ public class EnemyScript : MonoBehaviour {
 								if (!BossDead) {
 
 									thisGameMaster.Score += 5;
+									BossDead = true;
 
 								}
 							}

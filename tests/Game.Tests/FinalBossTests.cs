@@ -98,6 +98,10 @@ public class FinalBossTests : Frame
 		Assert.True (cups[0].GetComponent<EnemyScript> ().FlyToActive);
 		Assert.Null (cups[0].transform.parent);
 		Assert.True (cups[2].GetComponent<EnemyScript> ().FlyToActive);
+		Vector3 flying = cups[0].transform.position;
+		Object.Instantiate (player.BulletObj, flying, Quaternion.identity);
+		Engine.Run (0.05f);
+		Assert.InRange (Vector3.Distance (cups[0].transform.position, flying), 0.5f, 1.5f);
 		Engine.Run (2f);
 		Assert.Equal (2, w.TeaCupCount);
 		Assert.True (cups[0] == null && cups[2] == null);
