@@ -116,18 +116,16 @@ public class ClouvenBossScript : MonoBehaviour {
                     switch (BulletSide)
                     {
                         case 0:
-                            // A Quaternion of all zeros is not a valid rotation;
-                            // Quaternion.identity is the usual no-rotation value.
-                            GameObject ProjectileBullet1 = (GameObject)Instantiate(AutoAimBullet, LazerSpawnObj.position, new Quaternion(0, 0, 0, 0));
+                            GameObject ProjectileBullet1 = (GameObject)Instantiate(AutoAimBullet, LazerSpawnObj.position, Quaternion.identity);
                             break;
                         case 1:
-                            GameObject ProjectileBullet2 = (GameObject)Instantiate(AutoAimBullet, LazerSpawnObj.position, new Quaternion(0, 0, 0, 0));
+                            GameObject ProjectileBullet2 = (GameObject)Instantiate(AutoAimBullet, LazerSpawnObj.position, Quaternion.identity);
                             break;
                         case 2:
-                            GameObject ProjectileBullet3 = (GameObject)Instantiate(AutoAimBullet, LazerSpawnObj.position, new Quaternion(0, 0, 0, 0));
+                            GameObject ProjectileBullet3 = (GameObject)Instantiate(AutoAimBullet, LazerSpawnObj.position, Quaternion.identity);
                             break;
                         case 3:
-                            GameObject ProjectileBullet4 = (GameObject)Instantiate(AutoAimBullet, LazerSpawnObj.position, new Quaternion(0, 0, 0, 0));
+                            GameObject ProjectileBullet4 = (GameObject)Instantiate(AutoAimBullet, LazerSpawnObj.position, Quaternion.identity);
                             break;
                     }
                     BulletSide++;
