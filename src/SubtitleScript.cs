@@ -62,6 +62,7 @@ public class SubtitleScript : MonoBehaviour
 			{
 				SubtitleDisplay.text = string.Empty;
 				Destroy (this.gameObject);
+				enabled = false;
 			}
 			else
 			{
